@@ -1,0 +1,10 @@
+using com.ms.vjsharp.cor;
+
+namespace com.obrotro.authentication.web
+{
+	[JavaInterface()]
+	public interface PropertyUpdateConfig
+	{
+		bool hasCriticalUpdates(PropertyUpdateConfig @object);
+	}
+}
