@@ -206,7 +206,7 @@ namespace com.obrotro.authentication.web
 			}
 			// Only the final step may authenticate: every queued page must already have been taken
 			// off the queue.
-			if ((!queue.isEmpty()))
+			if ((queue != null && !queue.isEmpty()))
 			{
 				throw new java.lang.IllegalStateException("Authenticated called from a page that is not the last authentication step.");
 			}
@@ -216,7 +216,7 @@ namespace com.obrotro.authentication.web
 			}
 			authId = newAuthId;
 			accessToken = newAccessToken;
-			// Clears the queue and current page, since the queue is empty at this point.
+			// Clears the queue and current page, unless pageCompleted() has already done so; the queue is empty or null here.
 			pageCompleted();
 		}
 
