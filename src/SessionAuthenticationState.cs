@@ -76,8 +76,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void addPageToQueueHead(string pageName, object parameters)
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			if (isAuthenticated())
 			{
 				throw new java.lang.IllegalStateException("Already authenticated");
@@ -91,8 +90,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void addPageToQueueTail(string pageName, object parameters)
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			if (isAuthenticated())
 			{
 				throw new java.lang.IllegalStateException("Already authenticated");
@@ -104,8 +102,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public object getParameters()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			if (currentPage == null)
 			{
 				throw new java.lang.IllegalStateException("No current page");
@@ -117,8 +114,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public string getCurrentPage()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			if (isAuthenticated())
 			{
 				// Once authenticated, the queue and current page are ignored. With
@@ -136,8 +132,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void pageCompleted()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			// A null queue means every page is done, so further calls do nothing.
 			if ((queue == null))
 			{
@@ -160,8 +155,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public string getAuthId()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			return authId;
 		}
 
@@ -169,8 +163,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public AccessToken getAccessToken()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			return accessToken;
 		}
 
@@ -178,8 +171,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public bool isAuthenticated()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			int result;
 			// Both the identity and the token must be set; either one alone counts as not
 			// authenticated.
@@ -198,8 +190,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void setAuthenticated(string newAuthId, AccessToken newAccessToken)
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			if (isAuthenticated())
 			{
 				throw new java.lang.IllegalStateException("User is already authenticated");
@@ -224,8 +215,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public bool getSSLRequired()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			return sslRequired;
 		}
 
@@ -233,8 +223,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void destroy()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			// Set first so that any later call, including a second destroy(), fails in
 			// assertNotDestroyed().
 			destroyed = true;
@@ -277,8 +266,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public void setInitialURL(string url)
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			initialURL = url;
 		}
 
@@ -286,8 +274,7 @@ namespace com.obrotro.authentication.web
 		[JavaFlags(0x20)]
 		public string getInitialURL()
 		{
-			SessionAuthenticationState _this = this;
-			_this.assertNotDestroyed();
+			assertNotDestroyed();
 			return initialURL;
 		}
 
