@@ -134,7 +134,7 @@ namespace com.obrotro.authentication.web
 		{
 			assertNotDestroyed();
 			// A null queue means every page is done, so further calls do nothing.
-			if ((queue == null))
+			if (queue == null)
 			{
 				return;
 			}
@@ -197,7 +197,7 @@ namespace com.obrotro.authentication.web
 			}
 			// Only the final step may authenticate: every queued page must already have been taken
 			// off the queue.
-			if ((queue != null && !queue.isEmpty()))
+			if (queue != null && !queue.isEmpty())
 			{
 				throw new java.lang.IllegalStateException("Authenticated called from a page that is not the last authentication step.");
 			}
