@@ -172,18 +172,16 @@ namespace com.obrotro.authentication.web
 		public bool isAuthenticated()
 		{
 			assertNotDestroyed();
-			int result;
 			// Both the identity and the token must be set; either one alone counts as not
 			// authenticated.
 			if (authId == null || accessToken == null)
 			{
-				result = 0;
+				return false;
 			}
 			else
 			{
-				result = 1;
+				return true;
 			}
-			return result != 0;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
